@@ -119,9 +119,10 @@ public class Program {
 		}
 	}
 
+	// the spawner ends the level each frame the players stand on the platform: it goes before the Referee
 	static void Ufo () {
-		Level();
 		new GameObject("Spawner").AddComponent<SpawnerBehaviour>();
+		Level();
 		for (int i = 1; i <= 5; i++) {
 			Thing("Alien" + i, "Enemy", 6, i * 1.5f - 5).AddComponent<EnemyBehaviour>();
 		}
