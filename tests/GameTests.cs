@@ -166,8 +166,16 @@ public class GameTests {
 		}
 		Program.Play("Player1+Alien1 Player2+Alien1");
 		Assert.Contains("DRAW", log.ToString());
+		Program.Play("5");
+		Assert.Equal(2, log.ToString().Split("DRAW").Length);
+		Assert.Equal(-500, Stats(0).Score);
+		NewGame();
+		for (int i = 0; i < 2; i++) {
+			Stats(i).decreaseLives();
+			Stats(i).decreaseLives();
+		}
 		Stats(0).updateScore(100);
-		Program.Play("1");
+		Program.Play("Player1+Alien1 Player2+Alien1");
 		Assert.Contains("Win Player1", log.ToString());
 	}
 

@@ -29,7 +29,7 @@ namespace UnityEngine {
 				}
 			}
 			foreach (MonoBehaviour b in Behaviours()) {
-				b.Call("Update");
+				if (b.enabled) b.Call("Update");
 			}
 			MonoBehaviour.Resume();
 			foreach (Object o in Object.doomed) {

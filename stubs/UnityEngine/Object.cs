@@ -60,6 +60,7 @@ namespace UnityEngine {
 		}
 
 		static List<Routine> routines = new List<Routine>();
+		public bool enabled = true;
 		internal bool started;
 
 		public void StartCoroutine (IEnumerator routine) {

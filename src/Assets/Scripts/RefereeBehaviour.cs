@@ -184,6 +184,7 @@ public class RefereeBehaviour : MonoBehaviour {
 			} else {
 				print ("Win "+characters[w].Name);
 			}
+			enabled = false;
 		} else {
 			level ++;
 			Application.LoadLevel(getSceneNumber());
