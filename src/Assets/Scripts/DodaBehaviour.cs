@@ -53,7 +53,6 @@ public class DodaBehaviour : MonoBehaviour {
 	void OnCollisionEnter2D (Collision2D coll) {
 		if (coll.gameObject.tag == "Player") {
 			if (isHitted) {
-				CharacterBehaviour p = (CharacterBehaviour)coll.gameObject.GetComponent(typeof(CharacterBehaviour));
 				RefereeBehaviour.IsLevelOver = true;
 			} else {
 				isHitted = true;

@@ -37,7 +37,6 @@ public class JumperBehaviour : MonoBehaviour {
 	void OnCollisionEnter2D (Collision2D coll) {
 		Debug.Log (coll.gameObject.name);
 		if (!isHidden && coll.gameObject.tag == "Player") {
-			CharacterBehaviour p = (CharacterBehaviour)coll.gameObject.GetComponent(typeof(CharacterBehaviour));
 			coll.gameObject.transform.position += transform.up;
 			Debug.Log (coll.gameObject.name);
 		}
