@@ -16,7 +16,7 @@ public class Background : MonoBehaviour {
 			new Color(115f/255, 163f/255, 120f/255), new Color(115f/255, 163f/255, 199f/255), new Color(167f/255, 121f/255, 215f/255),
 			new Color(167f/255, 121f/255, 106f/255), new Color(183f/255, 56f/255, 212f/255), new Color(236f/255, 177f/255, 74f/255)
 						};
-		Camera.main.backgroundColor = colors [(int)(Random.Range (0, colors.GetLength(0)))];
+		Camera.main.backgroundColor = colors [Random.Range (0, colors.GetLength(0))];
 	}
 	
 	// Update is called once per frame
