@@ -35,9 +35,9 @@ public class spawnerBehaviour : MonoBehaviour {
 		if (Time.time >= cooldown) {
 			 
 			
-			Vector3 topright = Camera.main.ScreenToWorldPoint (new Vector3 (0, 0, 0));
-			Vector3 origin =  new Vector3((float)((UnityEngine.Random.Range(0, 10000) / 10000f - 0.5) * 2 * topright.x), 5, 0);
-			Vector3 target = new Vector3((float)((UnityEngine.Random.Range(0, 10000)/10000f-0.5)*2*topright.x), -5, 0);
+			Vector3 bottomLeft = Camera.main.ScreenToWorldPoint (Vector3.zero);
+			Vector3 origin =  new Vector3((float)((UnityEngine.Random.Range(0, 10000) / 10000f - 0.5) * 2 * bottomLeft.x), 5, 0);
+			Vector3 target = new Vector3((float)((UnityEngine.Random.Range(0, 10000)/10000f-0.5)*2*bottomLeft.x), -5, 0);
 
 			short v = 1;
 			if (origin.x > target.x) v = -1;
