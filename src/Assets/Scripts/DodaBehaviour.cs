@@ -7,7 +7,7 @@ public class DodaBehaviour : MonoBehaviour {
 	private Vector3 vLastPos = Vector3.zero;  
 	private float fTime;
 	private bool isHitted = false;
-	private static float RADIUS_DOTA = 4.4f;
+	private static float RADIUS_DODA = 4.4f;
 	
 	//the animator component attached to this character
 	private Animator animator;
@@ -24,7 +24,7 @@ public class DodaBehaviour : MonoBehaviour {
 			
 			//Increment the time with the CurveSpeed and the DeltaTime
 			fTime+=Time.deltaTime*CurveSpeed;
-			float X = Mathf.PingPong(Time.time, RADIUS_DOTA) - (RADIUS_DOTA/2);
+			float X = Mathf.PingPong(Time.time, RADIUS_DODA) - (RADIUS_DODA/2);
 			
 			//Make a new Vector3 that is: X = X Axis, Y = -Sin(fTime)
 			Vector3 vCurve = new Vector3(X, -Mathf.Sin(fTime), 0);
